@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CollectRandomProp : MonoBehaviour
+{
+	public RandomPopup.PopupType typeSetByCode;
+}
