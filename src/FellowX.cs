@@ -140,7 +140,7 @@ public class FellowX : MonoBehaviour {
 						targetPos.y = mario2Fellow.position.y + mOffset;
 					}
 					
-					newPos.Set(targetPos.x , targetPos.y ,transform.position.z);
+					newPos.Set(Mathf.Min(targetPos.x, mNeverBigThanThisPos) , targetPos.y ,transform.position.z);
 					// Time.time soon exceeds 1, so the Slerp lands on newPos almost at once.
 					transform.position = Vector3.Slerp(transform.position , newPos , Time.time);
 					targetOldX = targetNewX;
