@@ -136,8 +136,8 @@ public class FellowX : MonoBehaviour {
 					}
 					else
 					{
-						targetPos.x = mario2Fellow.position.x ;
-						targetPos.y = mario2Fellow.position.y + mOffset;
+						targetPos.x = mario2Fellow.position.x + mOffset;
+						targetPos.y = mario2Fellow.position.y;
 					}
 					
 					newPos.Set(Mathf.Min(targetPos.x, mNeverBigThanThisPos) , targetPos.y ,transform.position.z);

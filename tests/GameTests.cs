@@ -62,6 +62,13 @@ public class GameTests
 		run.speed = 30;
 		Play(3f, () => Assert.InRange(l.camera.transform.position.x, 0f, 30f));
 		Assert.Equal(30, l.camera.transform.position.x, 3);
+
+		// Without smoothing the player stays at the screen's middle, at its height.
+		l = Level.Build();
+		l.camera.GetComponent<FellowX>().useSmoothing = false;
+		Play(2f);
+		Assert.Equal(l.player.transform.position.x - 7.5f, l.camera.transform.position.x, 3);
+		Assert.Equal(l.player.transform.position.y, l.camera.transform.position.y, 3);
 	}
 
 	[Fact]
