@@ -42,12 +42,12 @@ public class AdManager : MonoBehaviour
         Debug.Log("HandleAdLoaded  ok");
     }
     /// <summary>
-    /// A fresh InterstitialAd is made on every call, so IsLoaded is checked on the new object and
-    /// the load request usually runs.
+    /// The InterstitialAd is made on the first call and reused, so an ad loaded earlier is shown at
+    /// once.
     /// </summary>
     public static void ShowInterstitialAd()
     {
-        InitInterstitialAD();
+        if (s_interstitial == null) InitInterstitialAD();
         if (s_interstitial != null && s_interstitial.IsLoaded())
         {
             s_interstitial.Show();

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in: no ad network here. A load is answered, loaded, on the
-// next frame; each ad shown or hidden is logged.
+// next frame; each ad shown or hidden is logged, and an interstitial shown must load again.
 using System;
 using UnityEngine;
 
@@ -38,6 +38,7 @@ namespace GoogleMobileAds.Api
 		public void Show()
 		{
 			if (loaded) Debug.Log("Ads: interstitial " + adUnitId + " shown");
+			loaded = false;
 		}
 	}
 

@@ -190,6 +190,8 @@ public class GameTests
 		AdManager.ShowInterstitialAd();
 		AdManager.HideInterstitialAd();
 		Assert.DoesNotContain("shown", Log(() => Engine.Step(1 / 30f)));
+		// The ad loaded meanwhile is shown at the next call.
+		Assert.Contains("shown", Log(AdManager.ShowInterstitialAd));
 	}
 
 	[Fact]
