@@ -30,8 +30,8 @@ public class JumpAllCoin : MonoBehaviour
 	private void Start()
 	{
 		this.startTime = Time.time;
-		this.coinsName = new string[19];
-		for (int i = 0; i < 19; i++)
+		this.coinsName = new string[coins_num];
+		for (int i = 0; i < coins_num; i++)
 		{
 			// Names run coin_0001 to coin_0019, matching the 19 frames that curSpritid wraps over.
 			this.coinsName[i] = "coin_" + string.Format("{0:d4}", i + 1);
@@ -59,42 +59,40 @@ public class JumpAllCoin : MonoBehaviour
 		}
 		else
 		{
-			bool flag = false;
-			float num = (Time.time - this.startTime) * 1000f;
+			bool nextFrame = false;
+			float elapsedMs = (Time.time - this.startTime) * 1000f;
 			// Integer division: with coinsFrameNum 8 a frame lasts 125 ms, roughly 8 spin frames
 			// per second.
-			if (num >= (float)(1000 / this.coinsFrameNum))
+			if (elapsedMs >= 1000 / this.coinsFrameNum)
 			{
 				this.startTime = Time.time;
-				flag = true;
+				nextFrame = true;
 			}
-			EnableInScreenSprit[] array = this.pooledCoins;
-			for (int i = 0; i < array.Length; i++)
+			foreach (EnableInScreenSprit coin in this.pooledCoins)
 			{
-				EnableInScreenSprit enableInScreenSprit = array[i];
-				float num2 = enableInScreenSprit.transform.position.x - this.character.transform.position.x;
-				if (enableInScreenSprit.transform.childCount > 0)
+				float distanceToCharacter = coin.transform.position.x - this.character.transform.position.x;
+				if (coin.transform.childCount > 0)
 				{
-					GameObject gameObject = enableInScreenSprit.transform.GetChild(0).gameObject;
-					if (gameObject.activeSelf)
+					GameObject child = coin.transform.GetChild(0).gameObject;
+					if (child.activeSelf)
 					{
 						// Height is rebuilt from MyY each update rather than added, so bounces
 						// never accumulate drift.
-						this.tmpV.Set(enableInScreenSprit.transform.position.x, enableInScreenSprit.MyY + value, enableInScreenSprit.transform.position.z);
-						enableInScreenSprit.transform.position = this.tmpV;
-						if (flag)
+						this.tmpV.Set(coin.transform.position.x, coin.MyY + value, coin.transform.position.z);
+						coin.transform.position = this.tmpV;
+						if (nextFrame)
 						{
-							tk2dSprite component = gameObject.GetComponent<tk2dSprite>();
-							int spriteIdByName = component.GetSpriteIdByName(this.coinsName[this.curSpritid]);
-							component.SetSprite(spriteIdByName);
+							tk2dSprite sprite = child.GetComponent<tk2dSprite>();
+							int spriteIdByName = sprite.GetSpriteIdByName(this.coinsName[this.curSpritid]);
+							sprite.SetSprite(spriteIdByName);
 						}
 					}
 				}
 			}
-			// Advances every update, not only when flag is set, so consecutive shown frames can
+			// Advances every update, not only when nextFrame is set, so consecutive shown frames can
 			// skip indices.
 			this.curSpritid++;
-			this.curSpritid %= 19;
+			this.curSpritid %= coins_num;
 		}
 	}
 }
