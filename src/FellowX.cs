@@ -69,9 +69,8 @@ public class FellowX : MonoBehaviour {
 		// afterwards.
 		if(mMapLong == 0)
 		{
-			Rect rect2 =  cam2dtk.ScreenExtents;
-			float screenWidth = rect2.width;
-			float screenHeight = rect2.height; 
+			Rect screenExtents =  cam2dtk.ScreenExtents;
+			float screenWidth = screenExtents.width;
 			mOffset = - screenWidth/2;
 			mWholeScreenWidth = screenWidth;
 			if(mTileMap != null)
@@ -81,8 +80,8 @@ public class FellowX : MonoBehaviour {
 				mMapLong = mTileMap.width * 8;
 				// Pixels per world unit: e.g. native height 640 and orthographic size 5 give
 				// 640/2/5 = 64.
-				float screenColunmWidth = cam2dtk.nativeResolutionHeight /2 / cam2dtk.CameraSettings.orthographicSize;
-				mMapLong = mMapLong / screenColunmWidth;//地图的世界的实际长度
+				float pixelsPerUnit = cam2dtk.nativeResolutionHeight /2 / cam2dtk.CameraSettings.orthographicSize;
+				mMapLong = mMapLong / pixelsPerUnit;//地图的世界的实际长度
 				// Rightmost camera x, so the camera never shows past the map's end.
 				mNeverBigThanThisPos = mMapLong - mWholeScreenWidth;
 			}
@@ -114,10 +113,10 @@ public class FellowX : MonoBehaviour {
 			else
 			{
 				//地图一个像素是8个世界单元 以屏幕宽度个世界单元为单位 进行判断 按道理 大于这个世界单元的时候 摄像机的位置就应该等于人物跑动的大小 并且时刻和x轴同步了
-				float halfPixelLeftDistance = mWholeScreenWidth / 2;
+				float halfScreenWidth = mWholeScreenWidth / 2;
 				// While the player is within the first half screen width, the camera does not
 				// move.
-				if(targetNewX < halfPixelLeftDistance)
+				if(targetNewX < halfScreenWidth)
 				{//在单元屏幕的左边一半距离 摄像机不移动
 					targetOldX = targetNewX;
 				}
