@@ -38,7 +38,7 @@ public class CoinFly2RightTop : MonoBehaviour {
 		// Midpoint shifted 0.3 left, e.g. from (0,0) to (4,2) this gives (1.7,1).
 		Vector3 stepPoint = thisBeginTransform.position + (thisTargetTransform.position - thisBeginTransform.position) / 2;
 		stepPoint.z = pathVectorData[0].z;
-		stepPoint.x = stepPoint.x - (float)0.3;
+		stepPoint.x = stepPoint.x - 0.3f;
 		pathVectorData[1] = stepPoint;
 		
 		iTween.ValueTo(gameObject,iTween.Hash("path", pathVectorData, 
