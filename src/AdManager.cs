@@ -48,7 +48,7 @@ public class AdManager : MonoBehaviour
     public static void ShowInterstitialAd()
     {
         if (s_interstitial == null) InitInterstitialAD();
-        if (s_interstitial != null && s_interstitial.IsLoaded())
+        if (s_interstitial.IsLoaded())
         {
             s_interstitial.Show();
         }
